@@ -5,7 +5,8 @@ using System;
 using System.IO;
 
 /// <summary>
-/// Thin wrapper over SQLiteImpl. The finalizer also calls Close, on the GC's finalizer thread.
+/// Thin wrapper over SQLiteImplAndroid on Android and SQLiteImpl elsewhere. The finalizer also
+/// calls Close, on the GC's finalizer thread.
 /// </summary>
 public class CSQLite{
     internal interface IDatabase{
@@ -33,7 +34,10 @@ public class CSQLite{
 
 	IDatabase db;
 	public CSQLite(){
-        this.db = new SQLiteImpl();
+        if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
+            this.db = new SQLiteImplAndroid();
+        else
+            this.db = new SQLiteImpl();
 	}
 
 	~CSQLite(){

@@ -135,6 +135,8 @@ class CUrlFile
 	bool UnZip(string root, Stream s)
 	{
 		ZipInputStream uzipStream = new ZipInputStream(s);
+		// s belongs to the caller: for a nested zip it is the outer zip's stream, which must stay open.
+		uzipStream.IsStreamOwner = false;
 
 		ZipEntry theEntry = uzipStream.GetNextEntry();
 		while (theEntry != null)

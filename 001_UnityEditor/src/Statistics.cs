@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using CrasheyeLib;
 
 /// <summary>
 /// Static facade that fans every milestone out to each analytics sink in a fixed order.
@@ -35,14 +36,14 @@ public class Statistics
 				// to ilog would fail; channelId is not used afterwards.
 				int channelId = Convert.ToInt32(sdk.getChannelEnum());
 
-				// Both branches build the same trace-only sink.
+				// The Windows player only traces; every other platform posts to the HTTP sink.
 				if (Application.platform == RuntimePlatform.WindowsPlayer)
 				{
 					ilog_ = new GARTARAStatistics();
 				}
 				else
 				{
-					ilog_ = new GARTARAStatistics();
+					ilog_ = new EVLETIAStatistics();
 				}
 			}
 			return ilog_;
