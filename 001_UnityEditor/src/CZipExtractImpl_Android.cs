@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
@@ -16,46 +17,47 @@ public class CZipExtractImpl_Android : CZipExtractImpl
 	public override int Start()
 	{
 		string package = Application.dataPath;
-		string res_dir = CDirectory.MakeCachePath("res");
+		List<ZipEntry> entries = new List<ZipEntry>();
+		ZipFile zip = null;
 		try
 		{
-			using (ZipFile zip = new ZipFile(package))
+			zip = new ZipFile(package);
+			foreach (ZipEntry entry in zip)
 			{
-				foreach (ZipEntry entry in zip)
+				if (entry.IsFile && entry.Name.StartsWith(RES_PATH))
 				{
-					if (entry.IsFile && entry.Name.StartsWith(RES_PATH))
-					{
-						total_count++;
-					}
+					entries.Add(entry);
 				}
 			}
 		}
 		catch (Exception e)
 		{
 			LOG.Debug("open package {0} exception: {1}", package, e.ToString());
+			if (zip != null)
+			{
+				zip.Close();
+			}
 			status = Status.Error;
 			return total_count;
 		}
 
+		total_count = entries.Count;
 		status = Status.Extracting;
-		Thread thread = new Thread(() => Extract(package, res_dir));
+		string res_dir = CDirectory.MakeCachePath("res");
+		Thread thread = new Thread(() => Extract(zip, entries, res_dir));
 		thread.IsBackground = true;
 		thread.Start();
 		return total_count;
 	}
 
-	void Extract(string package, string res_dir)
+	void Extract(ZipFile zip, List<ZipEntry> entries, string res_dir)
 	{
 		try
 		{
-			using (ZipFile zip = new ZipFile(package))
+			using (zip)
 			{
-				foreach (ZipEntry entry in zip)
+				foreach (ZipEntry entry in entries)
 				{
-					if (!entry.IsFile || !entry.Name.StartsWith(RES_PATH))
-					{
-						continue;
-					}
 					string filename = Path.Combine(res_dir, entry.Name.Substring(RES_PATH.Length));
 					Directory.CreateDirectory(Path.GetDirectoryName(filename));
 					using (Stream s = zip.GetInputStream(entry))
@@ -70,7 +72,7 @@ public class CZipExtractImpl_Android : CZipExtractImpl
 		}
 		catch (Exception e)
 		{
-			LOG.Debug("extract {0} exception: {1}", package, e.ToString());
+			LOG.Debug("extract {0} exception: {1}", zip.Name, e.ToString());
 			status = Status.Error;
 		}
 	}
