@@ -26,7 +26,8 @@ public class LauncherTests
 	{
 		string root = Host.Reset(RuntimePlatform.Android);
 		Application.dataPath = Path.Combine(root, "app.apk");
-		File.WriteAllBytes(Application.dataPath, Host.Zip("assets/res/resource/a.txt", "A", "assets/res/b.txt", "B", "assets/bin/Data", "code"));
+		File.WriteAllBytes(Application.dataPath, Host.Zip("assets/res/resource/a.txt", "A", "assets/res/b.txt", "B", "assets/bin/Data", "code",
+			"assets/image/zwwxloading.png", new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }));
 		using (FileServer server = new FileServer())
 		{
 			Serve(server, "version.manifest", Manifest("1.0.0", "never.txt 1"));
@@ -40,6 +41,7 @@ public class LauncherTests
 			Assert.False(File.Exists(Path.Combine(root, "res/Data")));
 			Assert.Equal("1.0.0", File.ReadAllText(Path.Combine(root, "version.manifest")));
 			Assert.Equal(new[] { "version.manifest" }, server.requested);
+			Assert.NotNull(ClauncherWindow.Instance.Bg.mainTexture);
 		}
 	}
 

@@ -55,22 +55,27 @@ public class SQLiteTests
 	}
 
 	[Fact]
-	public void UpdateTable_copies_the_table_from_another_file_and_keeps_it_when_that_file_is_missing()
+	public void UpdateTable_copies_the_table_from_another_file_and_a_failed_one_leaves_both_files_as_they_were()
 	{
 		string root = Host.Reset(RuntimePlatform.WindowsPlayer);
 		string source = Path.Combine(root, "reference.db");
 		CSQLite src = OpenNew(source);
 		src.ExecSQL("create table Activity (name text, val integer, extra text); insert into Activity values ('a', 1, 'x'), ('b', 2, null)");
 		src.Close();
+		string[] copied = { "name=a,val=1,extra=x", "name=b,val=2,extra=NULL" };
 
 		CSQLite db = OpenNew(Path.Combine(root, "game.db"));
-		db.ExecSQL("create table Activity (name text); insert into Activity values ('old')");
-		Assert.False(db.UpdateTable("Activity", Path.Combine(root, "missing.db")));
-		Assert.Equal(new[] { "name=old" }, Rows(db, "select * from Activity"));
-
+		Assert.False(db.UpdateTable("Missing", source));
 		Assert.True(db.UpdateTable("Activity", source));
-		Assert.Equal(new[] { "name=a,val=1,extra=x", "name=b,val=2,extra=NULL" }, Rows(db, "select * from Activity"));
+		Assert.Equal(copied, Rows(db, "select * from Activity"));
+
+		Assert.False(db.UpdateTable("Activity", Path.Combine(root, "missing.db")));
+		Assert.Equal(copied, Rows(db, "select * from Activity"));
 		db.Close();
+
+		src = OpenNew(source);
+		Assert.Equal(copied, Rows(src, "select * from Activity"));
+		src.Close();
 	}
 
 	[Fact]

@@ -101,6 +101,7 @@ public class CSQLite{
 		}catch( Exception ex) {
 			LOG.Trace("sqlite db update table failed, source:{0}  exception: {1}", source, ex.ToString());
 			this.ExecSQL("rollback transaction");
+			this.ExecSQL("detach database db_updater");
 			return false;
 		}
 	}

@@ -114,11 +114,10 @@ public class IosSdkAPI : ISdkAPI {
         IOSSdkSwitchAccount(custom_params_);
     }
 
-    [DllImport("__Internal")]
-    private static extern void IOSSdkSetupLogin(string server_ip, int port, string account, string pasw);
-
+    /// <summary>
+    /// No-op on iOS.
+    /// </summary>
     public void setupLogin(string server_ip, int port, string account, string pasw) {
-        IOSSdkSetupLogin(server_ip, port, account, pasw);
     }
 
     [DllImport("__Internal")]

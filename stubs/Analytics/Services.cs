@@ -12,6 +12,11 @@ static class ServiceLog
 
 public static class BuglyAgent
 {
+	public static void InitWithAppId(string appId)
+	{
+		ServiceLog.Call("Bugly", "InitWithAppId", appId);
+	}
+
 	public static void ConfigDebugMode(bool enable)
 	{
 		ServiceLog.Call("Bugly", "ConfigDebugMode", enable);
