@@ -17,13 +17,13 @@ public class SQLite
 
 	public class SQLiteException : Exception
 	{
-		protected SQLiteException(SQLite3.Result r, string message) : base(message)
+		protected SQLiteException(string message) : base(message)
 		{
 		}
 
 		public static SQLiteException New(SQLite3.Result r, string message)
 		{
-			return new SQLiteException(r, message);
+			return new SQLiteException(message);
 		}
 	}
 
