@@ -174,11 +174,15 @@ public class LauncherWindowTests
 		ClauncherWindow.SetProgress(120);
 		ClauncherWindow.SetProgress(-1);
 		Assert.Equal(30f, ClauncherWindow.global_progress, 3);
+
+		// Two steps done and half of the third: 25 %.
+		ClauncherWindow.ProcessingProgress(50, 10, 3, "tip", "text");
+		Assert.Equal(25f, ClauncherWindow.global_progress, 3);
 	}
 
 	[Theory]
 	[InlineData(ClauncherWindow.Buttons.OK, "first_btn", "ok")]
-	[InlineData(ClauncherWindow.Buttons.Cancel, "second_btn", "")]
+	[InlineData(ClauncherWindow.Buttons.Cancel, "second_btn", "cancel")]
 	[InlineData(ClauncherWindow.Buttons.Cancel, "first_btn", "cancel")]
 	[InlineData(ClauncherWindow.Buttons.OKCancel, "first_btn", "ok")]
 	[InlineData(ClauncherWindow.Buttons.OKCancel, "second_btn", "cancel")]

@@ -39,6 +39,15 @@ public class VoiceTests
 		GCloudVoiceSDK.Poll();
 		Assert.False(GCloudVoiceSDK.IsFilePlaying);
 
+		// A cancelled recording replaces the local file, so the cached message is fetched again.
+		string recordFile = Path.Combine(root, "voice", "voice.amr");
+		string last = File.ReadAllText(recordFile);
+		GCloudVoiceSDK.StartTalk();
+		GCloudVoiceSDK.CancelTalk();
+		GCloudVoiceSDK.Play(sent[0]);
+		GCloudVoiceSDK.Poll();
+		Assert.Equal(last, File.ReadAllText(recordFile));
+
 		GCloudVoiceSDK.Play("unknown");
 		GCloudVoiceSDK.Poll();
 		GCloudVoiceSDK.Poll();

@@ -65,6 +65,8 @@ public class SQLiteTests
 		string[] copied = { "name=a,val=1,extra=x", "name=b,val=2,extra=NULL" };
 
 		CSQLite db = OpenNew(Path.Combine(root, "game.db"));
+		File.WriteAllText(Path.Combine(root, "text.db"), "not a database");
+		Assert.False(db.UpdateTable("Activity", Path.Combine(root, "text.db")));
 		Assert.False(db.UpdateTable("Missing", source));
 		Assert.True(db.UpdateTable("Activity", source));
 		Assert.Equal(copied, Rows(db, "select * from Activity"));
@@ -102,6 +104,11 @@ public class SQLiteTests
 		Assert.Equal("ExecSQL error!", Assert.ThrowsAny<System.Exception>(() => db.ExecSQL("selec 1")).Message);
 		db.Close();
 
+		AndroidJavaObject handle = SQLiteAndroid.Open(Path.Combine(root, "game.db"), SQLiteAndroid.OpenFlag.OPEN_READONLY);
+		AndroidJavaObject cursor = SQLiteAndroid.Query(handle, "select id from t where name = ?1 or id = ?2", "one", 2);
+		Assert.Equal(2, SQLiteAndroid.Count(cursor));
+		SQLiteAndroid.Close(handle);
+
 		Assert.False(new CSQLite().Open(Path.Combine(root, "missing.db")));
 	}
 
@@ -121,6 +128,9 @@ public class SQLiteTests
 
 		Assert.Contains("login : 5", log);
 		Assert.Contains("gift : 9", log);
+		// A package without the database leaves the copied table as it was.
+		File.WriteAllBytes(Application.dataPath, Host.Zip("assets/res/resource/other.txt", "x"));
+		new GameObject("db").AddComponent<db_demo>().gameObject.SendMessage("Start");
 		CSQLite db = new CSQLite();
 		Assert.True(db.Open(Path.Combine(Application.persistentDataPath, "oldgamedata.db")));
 		Assert.Equal(new[] { "name=login,val=5", "name=gift,val=9" }, Rows(db, "select * from Activity"));

@@ -390,7 +390,8 @@ public static class CApplication
 
 	public static string GetAndroidMetadata(string metaDataName) //from android manefest.
 	{
-		AndroidJavaClass jclass = CApplication.GetJavaClass("com.gartara.util.Content");
-		return jclass.CallStatic<string>("getMetaDataValue", metaDataName);
+		using (AndroidJavaClass jclass = CApplication.GetJavaClass("com.gartara.util.Content")) {
+			return jclass.CallStatic<string>("getMetaDataValue", metaDataName);
+		}
 	}
 }

@@ -84,12 +84,14 @@ public class CSQLite{
 			return false;
 		}
 
+		bool attached = false;
 		try{
 			// The old table is dropped before the transaction starts, so it stays gone even if the
 			// copy later fails.
 			this.ExecSQL(string.Format("drop table if exists {0}", QuoteName(tbl_name)));
 
 			this.ExecSQL(string.Format("attach database {0} as db_updater", QuoteName(source)));
+			attached = true;
 			this.ExecSQL("begin transaction");
 			// CREATE TABLE AS SELECT copies columns and rows only. Keys, indexes and constraints
 			// of the source table are not carried over.
@@ -100,8 +102,11 @@ public class CSQLite{
 			return true;
 		}catch( Exception ex) {
 			LOG.Trace("sqlite db update table failed, source:{0}  exception: {1}", source, ex.ToString());
-			this.ExecSQL("rollback transaction");
-			this.ExecSQL("detach database db_updater");
+			// Only an attached source has a transaction to roll back and an alias to detach.
+			if(attached){
+				this.ExecSQL("rollback transaction");
+				this.ExecSQL("detach database db_updater");
+			}
 			return false;
 		}
 	}

@@ -81,11 +81,11 @@ class CUrlFile
 	}
 
 	/// <summary>
-	/// Returns false while the request is still running.
+	/// Returns false while the request is still running, or when it got no response.
 	/// </summary>
 	public bool Save()
 	{
-		if (!IsDone)
+		if (!IsDone || request.response == null)
 		{
 			return false;
 		}
@@ -109,18 +109,19 @@ class CUrlFile
 		{
 			if (filename.LastIndexOf(".zip") != -1)
 			{
-				UnZip(directory, s);
+				return UnZip(directory, s);
 			}
 			else
 			{
 				byte[] buffer = new byte[4096];
-				FileStream fs = File.Create(filename);
-				int bytesread = 0;
-				while ((bytesread = s.Read(buffer, 0, buffer.Length)) > 0)
+				using (FileStream fs = File.Create(filename))
 				{
-					fs.Write(buffer, 0, bytesread);
+					int bytesread = 0;
+					while ((bytesread = s.Read(buffer, 0, buffer.Length)) > 0)
+					{
+						fs.Write(buffer, 0, bytesread);
+					}
 				}
-				fs.Close();
 			}
 		}
 		catch (Exception e)
@@ -137,6 +138,8 @@ class CUrlFile
 		ZipInputStream uzipStream = new ZipInputStream(s);
 		// s belongs to the caller: for a nested zip it is the outer zip's stream, which must stay open.
 		uzipStream.IsStreamOwner = false;
+		// False once an entry could not be written; the others are still extracted.
+		bool ok = true;
 
 		ZipEntry theEntry = uzipStream.GetNextEntry();
 		while (theEntry != null)
@@ -161,7 +164,7 @@ class CUrlFile
 			{
 				// The zip stream yields only the current entry's bytes. An entry whose name
 				// contains ".zip" is extracted in turn rather than copied.
-				WriteFile(filename, uzipStream);
+				ok &= WriteFile(filename, uzipStream);
 			}
 
 			uzipStream.CloseEntry();
@@ -169,7 +172,7 @@ class CUrlFile
 		}
 
 		uzipStream.Close();
-		return true;
+		return ok;
 	}
 
 	static bool IsInsideFolder(string root, string path)

@@ -117,11 +117,12 @@ public class ClauncherWindow : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Each finished step counts 100, the current one its progress.
 	/// Example: progress 100, total_steps 10, now_step 3 gives (100*2+100)/10 = 30.
 	/// </summary>
 	public static void ProcessingProgress(float progress, int total_steps, int now_step, string step_name, string progress_content)
 	{
-		float value = (progress * (now_step - 1) + progress) / total_steps;
+		float value = (100.0f * (now_step - 1) + progress) / total_steps;
 		Tips_text = step_name;
 		Progress_text = progress_content;
 
@@ -242,13 +243,14 @@ public class ClauncherWindow : MonoBehaviour
 		ErroWindow.SetActive(false);
 	}
 	/// <summary>
-	/// Only an OKCancel dialog runs a handler from this button.
+	/// A Cancel or OKCancel dialog runs onCancel from this button.
 	/// </summary>
 	void OnSecond()
 	{
 		if (result != null) {
 			Result r = result;
 			switch (Buttons_) {
+			case ClauncherWindow.Buttons.Cancel:
 			case ClauncherWindow.Buttons.OKCancel:
 				if (r.onCancel != null) {
 					r.onCancel();

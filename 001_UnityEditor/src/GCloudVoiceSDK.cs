@@ -236,6 +236,8 @@ public class GCloudVoiceSDK : BaseSDK {
         }
         endTalkTime = startTalkTime = Time.time;
         _isTalking = true;
+        // The new recording overwrites recordFile, which then no longer holds the cached message.
+        currentShareFileID = string.Empty;
         StartRecording();
     }
 
@@ -288,6 +290,7 @@ public class GCloudVoiceSDK : BaseSDK {
         if (!IsVoiceSupported) {
             return;
         }
+        _isTalking = false;
         StopRecording();
         StopPlayFile();
     }

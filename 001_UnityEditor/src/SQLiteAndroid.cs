@@ -88,8 +88,8 @@ class SQLiteAndroid
     {
         StringBuilder sb = new StringBuilder();
 
-        // Each string parameter is wrapped in single quotes and each int is written as-is, with
-        // nothing between them, and any other type throws. For example, ("ab", 5) becomes 'ab'5.
+        // Each string parameter is wrapped in single quotes and each int is written as-is, with a
+        // comma between them, and any other type throws. For example, ("ab", 5) becomes 'ab',5.
         if (param != null)
         {
             for (int i = 0; i < param.Length; i++)
@@ -109,6 +109,7 @@ class SQLiteAndroid
                 }
                 else
                 {
+                    sb.Append(',');
                     if (param[i] is string)
                     {
                         sb.AppendFormat("'{0}'", param[i]);

@@ -16,6 +16,12 @@ public class db_demo : MonoBehaviour {
 		{
 			// 等待写入完成
 		}
+		// A failed or empty read leaves the game database as it is.
+		if(ww.bytes.Length == 0)
+		{
+			LOG.Debug("no data: reference.db");
+			return;
+		}
 		// Overwrites any reference.db already in persistent storage.
 		File.WriteAllBytes( DBPatchPath,ww.bytes);
 		

@@ -3,6 +3,7 @@
 // Microsoft.Data.Sqlite; it answers null or false where the Java helper would.
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
 namespace com.gartara.sqlite_helper
@@ -53,7 +54,8 @@ namespace com.gartara.sqlite_helper
 		}
 
 		/// <summary>
-		/// A given bind string is the value of the parameter ?1.
+		/// The bind string lists the values of ?1, ?2, ... as SQLiteAndroid.Query writes them: 'text'
+		/// or a whole number, separated by commas.
 		/// </summary>
 		public static Cursor query(SqliteConnection db, string sql, string bind)
 		{
@@ -64,7 +66,10 @@ namespace com.gartara.sqlite_helper
 					cmd.CommandText = sql;
 					if (bind != null)
 					{
-						cmd.Parameters.AddWithValue("?1", bind);
+						foreach (Match m in Regex.Matches(bind, @"\G(?:'([^']*)'|(-?\d+))(?:,|$)"))
+						{
+							cmd.Parameters.AddWithValue("?" + (cmd.Parameters.Count + 1), m.Groups[1].Success ? (object)m.Groups[1].Value : long.Parse(m.Groups[2].Value));
+						}
 					}
 					using (SqliteDataReader reader = cmd.ExecuteReader())
 					{

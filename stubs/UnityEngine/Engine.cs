@@ -224,7 +224,10 @@ namespace UnityEngine
 			get { return true; }
 		}
 
-		public byte[] bytes { get; private set; }
+		/// <summary>
+		/// Empty when the read failed, as in Unity.
+		/// </summary>
+		public byte[] bytes { get; private set; } = new byte[0];
 	}
 
 	public struct Vector3
