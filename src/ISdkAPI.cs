@@ -23,6 +23,9 @@ public interface ISdkAPI {
 	string getToken();
     
     //设置SDK回调函数接收器
+    /// <summary>
+    /// Names the object that receives the callbacks declared in ISdkCallBack.
+    /// </summary>
     void setSdkCallBackReceiver(string receiver_name_);
     
     //登录平台账户
@@ -47,6 +50,7 @@ public interface ISdkAPI {
     void switchAccount(string custom_params_);
 
 	/// <summary>
+	/// Takes server address, port and credentials before login is called.
 	/// Only the desktop implementation uses this: it keeps the account and returns it from
 	/// getChannelName. On Android it does nothing.
 	/// </summary>
@@ -57,9 +61,13 @@ public interface ISdkAPI {
 	/// </summary>
 	void exchangeGiftCode(string uid, string roleId, string zoneId, string serverId, string cdkey);
 
+	/// <summary>
+	/// Takes the role, the mission id and name, and custom parameters.
+	/// </summary>
 	void refreshQuestionnaire(SdkRoleInfo role_info_, string missionId, string missionName, string customParams);
 
 	/// <summary>
+	/// Width and height are given as percentages of the screen.
 	/// The size values are passed on as plain ints without any check.
 	/// </summary>
 	void openXgQuestionnaire(int widthPercent, int heightPercent, string customParams);
@@ -95,9 +103,15 @@ public interface ISdkAPI {
     void payFinish(SdkPayInfo pay_info_);
 
     //设置ios商品列表（参数是输入参数,参数名、个数）
+    /// <summary>
+    /// count is passed alongside the array and is expected to match its length.
+    /// </summary>
     void SetProductIdentifiers(string[] identifers, int count);
 
     //支付开始 (参数是输入参数,商品列表中，商品名字， 价格)
+    /// <summary>
+    /// Price is passed as an integer amount with the product id.
+    /// </summary>
     void payStart(string product_id, int rmb);
 
     //打开App审核界面 (参数：应用id)
@@ -107,5 +121,8 @@ public interface ISdkAPI {
 	int getTokenCount();
 
 	//根据索引获取Token
+	/// <summary>
+	/// Index is expected to lie between zero and getTokenCount() minus one.
+	/// </summary>
 	string getTokenByIndex(int index);
 };
