@@ -21,12 +21,11 @@ public class AndroidSdkAPI : ISdkAPI {
 	/// Each read creates a new AndroidJavaClass and calls getProxy again, because nothing is
 	/// cached. So every SendAndroidMessage fetches the proxy twice.
 	/// </summary>
-	private static AndroidJavaObject currentActivity{
+	private static AndroidJavaObject proxy{
 		get
 		{
 			AndroidJavaClass jc = new AndroidJavaClass("com.gartara.sdk.SDKFactory");
-			AndroidJavaObject currentActivity = jc.CallStatic<AndroidJavaObject>("getProxy");
-			return currentActivity;
+			return jc.CallStatic<AndroidJavaObject>("getProxy");
 		}
 	}
 	
@@ -39,8 +38,8 @@ public class AndroidSdkAPI : ISdkAPI {
 
         LOG.Debug("[AndroidSdkAPI] call method:" + method);
 		// If getProxy returns null, the call is dropped without any error.
-		if(currentActivity != null) {
-			currentActivity.Call(method, parameters);
+		if(proxy != null) {
+			proxy.Call(method, parameters);
 		}
     }
 	
@@ -50,9 +49,9 @@ public class AndroidSdkAPI : ISdkAPI {
 	/// </summary>
 	private T SendAndroidMessage<T>(string method, params object[] parameters){
         LOG.Debug("[AndroidSdkAPI] call method:" + method);
-        if (currentActivity != null)
+        if (proxy != null)
         {
-			return currentActivity.Call<T>(method, parameters);
+			return proxy.Call<T>(method, parameters);
         }
 		return default(T);
 	}
