@@ -17,8 +17,7 @@ public abstract class BaseSDK
                 if (ajc == null)
                     return null;
 
-                AndroidJavaObject instance = ajc.CallStatic<AndroidJavaObject>("getPlugin", SdkMethodName());
-                return instance;
+                return ajc.CallStatic<AndroidJavaObject>("getPlugin", SdkMethodName());
             }
             catch (Exception e)
             {

@@ -119,7 +119,6 @@ public static class CApplication
 	
 	public static string GetEnglishApplicationName()
 	{
-		string appname = string.Empty;
 		using (var content = new AndroidJavaClass("com.gartara.util.Content")) {
 			return content.CallStatic<string>("getEnglishApplicationName");
 		}
@@ -127,7 +126,6 @@ public static class CApplication
 	
 	public static string GetApplicationName()
 	{
-		string appname = string.Empty;
 		using (var content = new AndroidJavaClass("com.gartara.util.Content")) {
 			return content.CallStatic<string>("getApplicationName");
 		}
@@ -347,8 +345,7 @@ public static class CApplication
 		AndroidJavaObject o = obj as AndroidJavaObject;
 		if (o == null)
 			return default(T);
-		T rsp = o.Call<T> (method_name, args);
-		return rsp;
+		return o.Call<T> (method_name, args);
 	}
 
 	/// <summary>
@@ -372,8 +369,7 @@ public static class CApplication
 	{
 		try {
 			AndroidJavaClass jcPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject jcActivity = jcPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
-			return jcActivity;
+			return jcPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
 		} catch(Exception) {
 			return null;
 		}

@@ -70,8 +70,8 @@ public class GCloudVoiceSDK : BaseSDK {
             return;
         }
         initialized = true;
-        recordDir = string.Format("{0}", Application.persistentDataPath + "/voice");
-        recordFile = string.Format("{0}", Application.persistentDataPath + "/voice/voice.amr");
+        recordDir = Application.persistentDataPath + "/voice";
+        recordFile = Application.persistentDataPath + "/voice/voice.amr";
         Log("录音文件保存路径：" + recordFile);
         Log("存放目录是否存在：" + Directory.Exists(recordDir));
         try {

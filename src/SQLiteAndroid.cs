@@ -74,10 +74,9 @@ class SQLiteAndroid
     // execute sql
     static public bool ExecSQL(UnityEngine.AndroidJavaObject db, string sql)
     {
-        bool flag = false;
         // A false result from the helper becomes an exception, so the method only ever returns
         // true.
-        flag = DataBaseHelper.CallStatic<bool>("execSQL", db, sql);
+        bool flag = DataBaseHelper.CallStatic<bool>("execSQL", db, sql);
 
         if (flag == false)
             throw new Exception("ExecSQL error!");

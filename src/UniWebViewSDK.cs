@@ -59,7 +59,6 @@ public class UniWebViewSDK{
 
     private static UniWebViewEdgeInsets InsetsForScreenOreitation(UniWebView webView, UniWebViewOrientation orientation){
 
-        int paddingH = (int)(UniWebViewHelper.screenHeight * 0.5f);
         if (orientation== UniWebViewOrientation.Portrait){
             return new UniWebViewEdgeInsets(70, 70, 70, 70);
         }

@@ -80,11 +80,6 @@ public class UniWebViewEdgeInsets
 	}
 }
 
-public static class UniWebViewHelper
-{
-	public static int screenHeight = 720;
-}
-
 public struct UniWebViewMessage
 {
 	public string rawMessage;
