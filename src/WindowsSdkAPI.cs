@@ -73,7 +73,7 @@ public class WindowsSdkAPI : ISdkAPI{
     public void logout(string custom_params_){
 		// The null argument formats as empty, giving "errorCode=5&msg=", which is the form
 		// SdkCallBackRetMsg parses.
-		string res = string.Format("errorCode={0}&msg={1}", 5, null);
+		string res = string.Format("errorCode={0}&msg={1}", (int)SdkCallBackErrorCode.LogoutFinish, null);
         // An active GameObject named SDKCallBack must exist. Otherwise Find returns null and
         // SendMessage throws. The handler runs synchronously before logout returns.
         GameObject.Find ("SDKCallBack").SendMessage ("logoutCallBack", res);
@@ -84,7 +84,7 @@ public class WindowsSdkAPI : ISdkAPI{
 	}
 
     public void exitGame(string custom_params_){
-		string res = string.Format("errorCode={0}&msg={1}", 6, null);
+		string res = string.Format("errorCode={0}&msg={1}", (int)SdkCallBackErrorCode.ExitNoChannelExiter, null);
         GameObject.Find ("SDKCallBack").SendMessage ("exitGameCallBack", res);
 	}
 
